@@ -21,7 +21,7 @@ namespace startOMSI
 {
     public partial class startOMSI : MetroForm
     {
-        private Image noimg = new Bitmap(@"img\noimg.jpg");
+        private Image noimg = new Bitmap(File.OpenRead(@"img\noimg.jpg"));
         private static string maps = @"\maps";
         private static string vehicles = "";
         private static string path_OMSI;
@@ -68,7 +68,7 @@ namespace startOMSI
             DirectoryInfo actual = new DirectoryInfo(path);
             // Throws if no matching folder exists under the game folder; the constructor does not
             // catch it.
-            string returns = actual.GetDirectories("vehicles")[0].ToString();
+            string returns = actual.GetDirectories().First(d => d.Name.ToLower() == "vehicles").Name;
             return returns;
         }
 
@@ -241,10 +241,9 @@ namespace startOMSI
                     List<string> busFiles = Directory.GetFiles(folder, "*.bus").ToList<string>();
                     foreach (string bus in busFiles)
                     {
-                        // Files whose path contains "trail" or "heck" are skipped. The test is on
-                        // the whole path, so a folder name containing either word drops every file
-                        // in it.
-                        if (!(bus.Contains("trail") || bus.Contains("heck")))
+                        // Files whose name contains "trail" or "heck" (trailers and rear sections)
+                        // are skipped.
+                        if (!(Path.GetFileName(bus).Contains("trail") || Path.GetFileName(bus).Contains("heck")))
                         {
                             buses bu = new buses();
 
@@ -381,7 +380,7 @@ namespace startOMSI
                     break;
                 }
             }
-            folder = full.Substring(0, index);
+            folder = full.Substring(0, index).Replace('\\', Path.DirectorySeparatorChar);
             return folder;
         }
 
@@ -449,9 +448,7 @@ namespace startOMSI
             }
             else
             {
-                // Hiding replaces every attribute, so read-only or other flags on the folder are
-                // cleared.
-                d.Attributes = FileAttributes.Hidden | FileAttributes.Directory;
+                d.Attributes |= FileAttributes.Hidden;
             }
         }
 
@@ -469,9 +466,7 @@ namespace startOMSI
                 foreach (int i in mapsNum)
                 {
                     bool enabled = mapsLB.GetItemChecked(i);
-                    List<string> links = allMaps[i].aiReq;
-                    // aiReq is the map's own list, so this appends the park entries to it on every
-                    // call and the list keeps growing.
+                    List<string> links = allMaps[i].aiReq.ToList<string>();
                     links.AddRange(allMaps[i].parkReq);
                     links = links.Distinct().ToList<string>();
                     // Adds a copy of each path with the vehicles part in the disk casing, so it
@@ -694,9 +689,7 @@ namespace startOMSI
                 {
                     foreach (string a in availableMaps)
                     {
-                        // Compares an object with a string, so this is reference equality, not a
-                        // text comparison.
-                        if (mapsLB.Items[i] == a)
+                        if (mapsLB.Items[i].ToString() == a)
                         {
                             rowStatusMap[i].background = Color.Green;
                         }
@@ -713,7 +706,7 @@ namespace startOMSI
                 {
                     foreach (string a in availableBuses)
                     {
-                        if (busesLB.Items[i] == a)
+                        if (busesLB.Items[i].ToString() == a)
                         {
                             rowStatusBus[i].background = Color.Green;
                         }
@@ -763,11 +756,11 @@ namespace startOMSI
             if (File.Exists(allMaps[i].folder + @"\picture.jpg"))
             {
                 // A new Bitmap is made each time a map is selected and keeps the file open.
-                mapImagePanel.BackgroundImage = new Bitmap(allMaps[i].folder + @"\picture.jpg");
+                mapImagePanel.BackgroundImage = new Bitmap(File.OpenRead(allMaps[i].folder + @"\picture.jpg"));
             }
             else if (File.Exists(allMaps[i].folder + @"\Picture.jpg"))
             {
-                mapImagePanel.BackgroundImage = new Bitmap(allMaps[i].folder + @"\Picture.jpg");
+                mapImagePanel.BackgroundImage = new Bitmap(File.OpenRead(allMaps[i].folder + @"\Picture.jpg"));
             }
             else
             {

@@ -1,0 +1,9 @@
+using System.Drawing;
+
+namespace startOMSI
+{
+    struct Status
+    {
+        public Color background;
+    }
+}
