@@ -113,12 +113,12 @@ namespace startOMSI.Tests
 
         private static bool ticked(CheckedListBox lb, string name)
         {
-            return rows(lb, name).All(i => lb.GetItemChecked(i));
+            return rows(lb, name).Length > 0 && rows(lb, name).All(i => lb.GetItemChecked(i));
         }
 
         private static bool unticked(CheckedListBox lb, string name)
         {
-            return rows(lb, name).All(i => !lb.GetItemChecked(i));
+            return rows(lb, name).Length > 0 && rows(lb, name).All(i => !lb.GetItemChecked(i));
         }
 
         private Color colour(string statusField, CheckedListBox lb, string name)
@@ -151,7 +151,7 @@ namespace startOMSI.Tests
         public void SelectingAMapTicksAndPaintsTheVehiclesThatTickedMapsNeed()
         {
             open(game("game"));
-            List<string> aiReq = get<List<maps>>("allMaps").Select(m => m.aiReq.Count.ToString()).ToList();
+            int[] aiReq = get<List<maps>>("allMaps").Select(m => m.aiReq.Count).ToArray();
             MetroPanel picture = get<MetroPanel>("mapImagePanel");
             MetroLabel label = get<MetroLabel>("labelLog");
 
@@ -168,7 +168,7 @@ namespace startOMSI.Tests
             Assert.Same(get<Image>("noimg"), picture.BackgroundImage);
             Assert.True(ticked(busesLB, "Old Bus"));
             Assert.Equal(Color.Yellow, colour("rowStatusBus", busesLB, "Old Bus"));
-            Assert.Equal(aiReq, get<List<maps>>("allMaps").Select(m => m.aiReq.Count.ToString()));
+            Assert.Equal(aiReq, get<List<maps>>("allMaps").Select(m => m.aiReq.Count));
         }
 
         [Fact]
@@ -190,8 +190,8 @@ namespace startOMSI.Tests
         {
             open(game("game"));
             get<MetroButton>("btnEnAllMap").PerformClick();
-            Assert.Equal(mapsLB.Items.Count, mapsLB.CheckedItems.Count);
-            Assert.Equal(busesLB.Items.Count, busesLB.CheckedItems.Count);
+            Assert.Equal(3, mapsLB.CheckedItems.Count);
+            Assert.Equal(5, busesLB.CheckedItems.Count);
             get<MetroButton>("btnDisAllMap").PerformClick();
             Assert.Empty(mapsLB.CheckedItems);
             Assert.Empty(busesLB.CheckedItems);
