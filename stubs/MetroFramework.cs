@@ -31,7 +31,10 @@ namespace MetroFramework.Forms
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
-            TextRenderer.DrawText(e.Graphics, Text, new Font(Font.FontFamily, 18f), new Point(20, 15), ForeColor);
+            using (Font title = new Font(Font.FontFamily, 18f))
+            {
+                TextRenderer.DrawText(e.Graphics, Text, title, new Point(20, 15), ForeColor);
+            }
         }
 
         protected override void OnTextChanged(System.EventArgs e)
