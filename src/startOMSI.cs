@@ -66,10 +66,10 @@ namespace startOMSI
         private string getVehiclesUpperOrLower(string path)
         {
             DirectoryInfo actual = new DirectoryInfo(path);
-            // Throws if no matching folder exists under the game folder; the constructor does not
-            // catch it.
-            string returns = actual.GetDirectories().First(d => d.Name.ToLower() == "vehicles").Name;
-            return returns;
+            // Gives "vehicles" if the game folder or its vehicles folder is missing; addBuses then
+            // logs the error and lists no vehicles.
+            string returns = actual.Exists ? actual.GetDirectories().Select(d => d.Name).FirstOrDefault(n => n.ToLower() == "vehicles") : null;
+            return returns ?? "vehicles";
         }
 
         private void initLB()
@@ -201,14 +201,23 @@ namespace startOMSI
 
                 foreach (string f in foldersList)
                 {
-                    maps ma = new maps();
+                    // A map whose files can't be read is logged and left out; the others are
+                    // still listed.
+                    try
+                    {
+                        maps ma = new maps();
 
-                    ma.folder = f;
-                    ma.aiReq = getAI(f, "ai");
-                    ma.parkReq = getAI(f, "park");
-                    ma.name = getNameFromGlob(f);
-                    ma.hidden = getHidden(f);
-                    allMaps.Add(ma);
+                        ma.folder = f;
+                        ma.aiReq = getAI(f, "ai");
+                        ma.parkReq = getAI(f, "park");
+                        ma.name = getNameFromGlob(f);
+                        ma.hidden = getHidden(f);
+                        allMaps.Add(ma);
+                    }
+                    catch (Exception ex)
+                    {
+                        log.Error("Error:", ex);
+                    }
                 }
             }
             catch (Exception ex)
@@ -751,20 +760,26 @@ namespace startOMSI
         private void showImageOfMap()
         {
             int i = mapsLB.SelectedIndex;
+            Image old = mapImagePanel.BackgroundImage;
             // Only two casings of the picture name are tried; SelectedIndex of -1 would throw
             // here.
             if (File.Exists(allMaps[i].folder + @"\picture.jpg"))
             {
-                // A new Bitmap is made each time a map is selected and keeps the file open.
-                mapImagePanel.BackgroundImage = new Bitmap(File.OpenRead(allMaps[i].folder + @"\picture.jpg"));
+                // The picture is read into memory, so the file is not kept open.
+                mapImagePanel.BackgroundImage = new Bitmap(new MemoryStream(File.ReadAllBytes(allMaps[i].folder + @"\picture.jpg")));
             }
             else if (File.Exists(allMaps[i].folder + @"\Picture.jpg"))
             {
-                mapImagePanel.BackgroundImage = new Bitmap(File.OpenRead(allMaps[i].folder + @"\Picture.jpg"));
+                mapImagePanel.BackgroundImage = new Bitmap(new MemoryStream(File.ReadAllBytes(allMaps[i].folder + @"\Picture.jpg")));
             }
             else
             {
                 mapImagePanel.BackgroundImage = noimg;
+            }
+            // The previous map's picture is released; noimg is kept for reuse.
+            if (old != null && old != noimg)
+            {
+                old.Dispose();
             }
         }
 

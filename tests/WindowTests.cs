@@ -145,6 +145,17 @@ namespace startOMSI.Tests
                 Assert.True(unticked(mapsLB, "Hidden map"));
                 Assert.True(unticked(busesLB, "Hidden Bus"));
             }
+
+            // A map without its park list is left out and the maps after it are listed; a game
+            // folder without a vehicles folder opens with no vehicles, a missing one empty.
+            string g = game("broken");
+            File.Delete(Path.Combine(g, "maps", "Grundorf", "parklist_p.txt"));
+            Directory.Delete(Path.Combine(g, "Vehicles"), true);
+            open(g);
+            Assert.Equal(new[] { "Hidden map", "Spandau" }, mapsLB.Items.Cast<string>().OrderBy(n => n));
+            Assert.Empty(busesLB.Items);
+            open(Path.Combine(root, "missing"));
+            Assert.Empty(mapsLB.Items);
         }
 
         [Fact]
