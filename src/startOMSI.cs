@@ -246,7 +246,6 @@ namespace startOMSI
 
                 foreach (string folder in foldersList)
                 {
-                    DirectoryInfo di = new DirectoryInfo(folder);
                     List<string> busFiles = Directory.GetFiles(folder, "*.bus").ToList<string>();
                     foreach (string bus in busFiles)
                     {
@@ -564,7 +563,7 @@ namespace startOMSI
                 ProcessStartInfo processStartInfo = new ProcessStartInfo();
                 processStartInfo.WorkingDirectory = path_OMSI;
                 processStartInfo.FileName = @"Omsi.exe";
-                Process process = Process.Start(processStartInfo);
+                Process.Start(processStartInfo);
                 // The name lists are written after the game starts; the next launch compares
                 // against them to colour new content.
                 saveMapsBuses();
@@ -581,7 +580,7 @@ namespace startOMSI
                         ProcessStartInfo processStartInfo = new ProcessStartInfo();
                         processStartInfo.WorkingDirectory = path_OMSI;
                         processStartInfo.FileName = @"Omsi.exe";
-                        Process process = Process.Start(processStartInfo);
+                        Process.Start(processStartInfo);
                         saveMapsBuses();
                         this.Close();
                         break;
@@ -621,8 +620,7 @@ namespace startOMSI
             if (i != -1)
             {
                 bool enabled = busesLB.GetItemChecked(i);
-                string allBusSt = allBuses[i].folder;
-                busSetter(allBusSt, enabled);
+                busSetter(allBuses[i].folder, enabled);
             }
         }
 
