@@ -4,7 +4,7 @@ namespace startOMSI
     {
         public string name;
         public string folder;
-        public string buseFileName;
+        public string busFileName;
         public bool hidden;
     }
 }

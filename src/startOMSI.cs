@@ -261,7 +261,7 @@ namespace startOMSI
                             {
                                 bu.name = getBusname(bus);
                                 bu.folder = folder;
-                                bu.buseFileName = bus;
+                                bu.busFileName = bus;
                                 bu.hidden = getHidden(folder);
                                 allBuses.Add(bu);
                             }
@@ -445,12 +445,12 @@ namespace startOMSI
             }
         }
 
-        private void changeHidOrVis(string fold, bool or)
+        private void changeHidOrVis(string fold, bool visible)
         {
             // CreateDirectory returns the existing folder unchanged if it is there, and creates it
             // if it is not.
             DirectoryInfo d = Directory.CreateDirectory(fold);
-            if (or)
+            if (visible)
             {
                 d.Attributes &= ~FileAttributes.Hidden;
             }
